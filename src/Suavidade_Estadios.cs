@@ -49,13 +49,13 @@ public class Suavidade_Estadios : MonoBehaviour
 			if (pos_Scrol < pos[i] + (distancia / 2) && pos_Scrol > pos[i] - (distancia / 2))
 			{
 				transform.GetChild(i).localScale = Vector2.Lerp(transform.GetChild(i).localScale, new Vector2(1f, 1f), 0.1f);
-			}
 			for (int j = 0; j < pos.Length; j++)
 			{
 				if (j != i)
 				{
 					transform.GetChild(j).localScale = Vector2.Lerp(transform.GetChild(j).localScale, new Vector2(0.7f, 0.7f), 0.1f);
 				}
+			}
 			}
 		}
 	}

@@ -1,0 +1,38 @@
+// The physics engine's part, played by the host: Unity's physics is not simulated here, so a rolling
+// ball is moved along its path, meets the sensors in its way, and stops.
+using UnityEngine;
+
+namespace Example
+{
+    public static class Fisica
+    {
+        /// <summary>Rolls the ball through the sensors it meets, in order, to where it stops.</summary>
+        public static void Rolar(GameObject bola, Vector3 paradaNoMundo, params GameObject[] sensores)
+        {
+            foreach (var sensor in sensores)
+            {
+                bola.transform.position = sensor.transform.position;
+                Host.Trigger(sensor, bola);
+                Host.Frame();
+            }
+            bola.transform.position = paradaNoMundo;
+            bola.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            Host.Frames(2);
+        }
+
+        /// <summary>A press, a move of the pointer by the given pixels (up is positive), and a release on a control.</summary>
+        public static void Arrastar(GameObject controle, float deslocamentoY, float deslocamentoX = 0)
+        {
+            Input.mousePosition = new Vector3(960, 400, 0);
+            Input.PressMouse(0);
+            controle.SendMessage("OnMouseDown");
+            Host.Frame();
+            Input.mousePosition = new Vector3(960 + deslocamentoX, 400 + deslocamentoY, 0);
+            controle.SendMessage("OnMouseDrag");
+            Host.Frames(2);
+            Input.ReleaseMouse(0);
+            controle.SendMessage("OnMouseUp");
+            Host.Frame();
+        }
+    }
+}
