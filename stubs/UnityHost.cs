@@ -40,6 +40,17 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Input.ComecoDoQuadro();
+            foreach (var op in SceneManager.carregando.ToList())
+            {
+                if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.3f);
+                else if (op.allowSceneActivation)
+                {
+                    SceneManager.carregando.Remove(op);
+                    SceneManager.pendente = op.cena;
+                    op.progress = 1;
+                    op.isDone = true;
+                }
+            }
             foreach (var m in Vivos().Where(m => !m.iniciado).ToList())
             {
                 m.iniciado = true;
@@ -69,17 +80,6 @@ namespace UnityEngine
             destruir.Clear();
             objetos.RemoveAll(g => g.destruido);
             Input.FimDoQuadro();
-            foreach (var op in SceneManager.carregando.ToList())
-            {
-                if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.3f);
-                else if (op.allowSceneActivation)
-                {
-                    SceneManager.carregando.Remove(op);
-                    SceneManager.pendente = op.cena;
-                    op.progress = 1;
-                    op.isDone = true;
-                }
-            }
             if (SceneManager.pendente is int cena)
             {
                 SceneManager.pendente = null;
