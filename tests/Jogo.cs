@@ -46,9 +46,9 @@ static class Jogo
         return outro;
     }
 
-    public static Gestor Gestor => Obj<Gestor>("PosicionaCamera");
-    public static GameObject Bola(int i) => Gestor.bolas[i];
-    public static bola B(int i) => Gestor.bolas[i].GetComponent<bola>();
+    public static Gestor G => Obj<Gestor>("PosicionaCamera");
+    public static GameObject Bola(int i) => G.bolas[i];
+    public static bola B(int i) => G.bolas[i].GetComponent<bola>();
 
     /// <summary>A shot: the pointer pushed up (inversion is the default).</summary>
     public static void Tacada(float forca = 100) => Fisica.Arrastar(Go("JoystickFrontal"), forca);
