@@ -6,7 +6,7 @@ namespace Example
 {
     public static class Fisica
     {
-        /// <summary>Rolls the ball through the sensors it meets, in order, to where it stops.</summary>
+        /// <summary>Rolls the ball through the sensors it meets, in order, to where it stops; the view follows it.</summary>
         public static void Rolar(GameObject bola, Vector3 paradaNoMundo, params GameObject[] sensores)
         {
             foreach (var sensor in sensores)
@@ -16,6 +16,7 @@ namespace Example
                 Host.Frame();
             }
             bola.transform.position = paradaNoMundo;
+            Host.Frame();
             bola.GetComponent<Rigidbody>().velocity = Vector3.zero;
             Host.Frames(2);
         }
