@@ -67,13 +67,13 @@ public class script_joystickFrontal : MonoBehaviour
             direcao = new Vector3(direcao.x, 0, direcao.z).normalized * gestor.impulso * forcaPorImpulso;
             bola bolaDaVez = gestor.bolas[gestor.jogador].GetComponent<bola>();
 
-            if (bolaDaVez.statusSpaco && gestor.cicloSpaco)
+            bool tacadaDeSpark = bolaDaVez.statusSpaco && gestor.cicloSpaco;
+            if (tacadaDeSpark)
             {
                 // Tacada de spark: sai a bola tocada, sem gastar jogada (o toque ja deu uma).
                 bolaDaVez.GoSpaco.transform.parent = gestor.GoJogadores.transform;
                 bolaDaVez.GoSpaco.GetComponent<Rigidbody>().velocity = direcao;
                 gestor.chutouEmEspaco = true;
-                gestor.analisarDadosFinalDeJogada();
             }
             else
             {
@@ -87,6 +87,11 @@ public class script_joystickFrontal : MonoBehaviour
             gestor.gameObjectEmCena[2].SetActive(true);
             gestor.gameObjectEmCena[3].SetActive(true);
             gestor.gameObjectEmCena[3].GetComponent<script_movimentacaoCamera>().verificarModalidade();
+            if (tacadaDeSpark)
+            {
+                // A camera de chute segue a bola tocada; so entao o spark termina.
+                gestor.analisarDadosFinalDeJogada();
+            }
             foreach (SpriteRenderer s in spriteRendererEmCena)
             {
                 s.enabled = false;
