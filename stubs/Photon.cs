@@ -58,7 +58,6 @@ namespace Photon.Realtime
         internal int proximoAtor = 1, mestre;
         internal string[] listadas = new string[0];
         public override int PlayerCount => jogadores.Count;
-        public int MasterClientId => mestre;
         public Player GetPlayer(int id) => jogadores.FirstOrDefault(p => p.ActorNumber == id);
 
         public bool SetCustomProperties(Hashtable propertiesToSet)

@@ -49,8 +49,6 @@ namespace PlayFab
             return false;
         }
 
-        public static void ForgetAllCredentials() => PlayFabService.sessao = null;
-
         public static void LoginWithAndroidDeviceID(LoginWithAndroidDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)
         {
             bool nova = false;

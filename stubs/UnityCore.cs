@@ -168,8 +168,6 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         Transform pai;
@@ -215,10 +213,8 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
         public int childCount => filhos.Count;
         public Transform GetChild(int index) => filhos[index];
         public IEnumerator GetEnumerator() => filhos.ToList().GetEnumerator();

@@ -242,8 +242,6 @@ namespace UnityEngine
             var w = angularVelocity + transform.rotation * torque;
             angularVelocity = w.magnitude > maxAngularVelocity ? w.normalized * maxAngularVelocity : w;
         }
-
-        public void AddForce(Vector3 force, ForceMode mode) => velocity = velocity + force;
     }
 
     public class RuntimeAnimatorController : Object { }
@@ -292,7 +290,6 @@ namespace UnityEngine
     }
 
     public class Sprite : Object { }
-    public class Texture : Object { }
 
     public class Renderer : Component
     {

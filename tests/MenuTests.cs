@@ -192,16 +192,26 @@ public class MenuTests
         e.Estadio_4(); Assert.Equal("Game4", c.nomeFase);
     }
 
-    static script_conexaoPhoton Desafio(params string[] salas)
+    static script_conexaoPhoton Lobby(bool torneio, params string[] salas)
     {
         Cena(1);
         foreach (var s in salas) new PhotonServer.RemoteClient("Outro " + s).CreateRoom(s);
         var e = Obj<Escolha_Estadios>("Escolha_Estadios");
         e.Estadio_1();
-        e.Buttom_Desafio();
+        if (torneio) e.Buttom_Torneio(); else e.Buttom_Desafio();
         Host.Frames(4);
         return e.controleConexaoPhoton;
     }
+
+    static void OutroEntraECarregaOJogo(string sala)
+    {
+        new PhotonServer.RemoteClient("Outro").JoinRoom(sala);
+        Host.Seconds(5.5f);
+        Assert.Equal("Game1", Ativa);
+    }
+
+    static script_conexaoPhoton Desafio(params string[] salas) => Lobby(false, salas);
+    static script_conexaoPhoton Torneio(params string[] salas) => Lobby(true, salas);
 
     [Fact]
     public void J9_DesafioCriaSalaEComDoisJogadoresCarregaOJogo()
@@ -213,9 +223,7 @@ public class MenuTests
         Host.Frames(2);
         Assert.Equal("minhaSala", PhotonNetwork.CurrentRoom.Name);
         Assert.Equal("minhaSala", c.GameObjecEmCena[10].GetComponent<TextMeshProUGUI>().text);
-        new PhotonServer.RemoteClient("Outro").JoinRoom("minhaSala");
-        Host.Seconds(5.5f);
-        Assert.Equal("Game1", Ativa);
+        OutroEntraECarregaOJogo("minhaSala");
     }
 
     [Fact]
@@ -252,26 +260,13 @@ public class MenuTests
         Assert.Equal("Game1", Ativa);
     }
 
-    static script_conexaoPhoton Torneio(params string[] salas)
-    {
-        Cena(1);
-        foreach (var s in salas) new PhotonServer.RemoteClient("Outro " + s).CreateRoom(s);
-        var e = Obj<Escolha_Estadios>("Escolha_Estadios");
-        e.Estadio_1();
-        e.Buttom_Torneio();
-        Host.Frames(4);
-        return e.controleConexaoPhoton;
-    }
-
     [Fact]
     public void J10_TorneioSemSalaCriaSala1000EComecaQuandoCheia()
     {
         var c = Torneio();
         Assert.Equal("sala1000", PhotonNetwork.CurrentRoom.Name);
         Assert.Equal("Buscando jogador oponente...", c.GameObjecEmCena[29].GetComponent<TextMeshProUGUI>().text);
-        new PhotonServer.RemoteClient("Outro").JoinRoom("sala1000");
-        Host.Seconds(5.5f);
-        Assert.Equal("Game1", Ativa);
+        OutroEntraECarregaOJogo("sala1000");
     }
 
     [Fact]
