@@ -133,7 +133,7 @@ namespace Photon.Realtime
                     .SelectMany(g => g.GetComponents<Photon.Pun.MonoBehaviourPunCallbacks>()).Where(c => c.enabled).ToList();
                 foreach (var callback in agora)
                     foreach (var c in ouvintes)
-                        if (!c.destruido) Host.Executar(() => { try { callback(c); } catch (Exception e) { throw new TargetInvocationException(e); } });
+                        if (!c.destruido) Host.Executar(() => callback(c));
             }
         }
 

@@ -146,7 +146,7 @@ namespace UnityEngine
         internal static void Executar(Action a)
         {
             try { a(); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
         }
 
         internal static void Avancar(MonoBehaviour m, Coroutine c)

@@ -164,14 +164,13 @@ namespace UnityEngine
             {
                 if (!c.enabled) continue;
                 Vector3 centro = c.transform.position, meia = c.transform.lossyScale * 0.5f;
+                float[] origem = { ray.origin.x, ray.origin.y, ray.origin.z }, direcao = { ray.direction.x, ray.direction.y, ray.direction.z };
+                float[] meio = { centro.x, centro.y, centro.z }, raio = { Math.Abs(meia.x), Math.Abs(meia.y), Math.Abs(meia.z) };
                 float entrada = 0, saida = float.MaxValue;
                 bool cruza = true;
                 for (int i = 0; i < 3 && cruza; i++)
                 {
-                    float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z;
-                    float d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-                    float mn = (i == 0 ? centro.x - Math.Abs(meia.x) : i == 1 ? centro.y - Math.Abs(meia.y) : centro.z - Math.Abs(meia.z));
-                    float mx = (i == 0 ? centro.x + Math.Abs(meia.x) : i == 1 ? centro.y + Math.Abs(meia.y) : centro.z + Math.Abs(meia.z));
+                    float o = origem[i], d = direcao[i], mn = meio[i] - raio[i], mx = meio[i] + raio[i];
                     if (Math.Abs(d) < 1e-8f) { cruza = o >= mn && o <= mx; continue; }
                     float t1 = (mn - o) / d, t2 = (mx - o) / d;
                     entrada = Math.Max(entrada, Math.Min(t1, t2));
