@@ -50,10 +50,6 @@ public class bola : MonoBehaviour
 
     public void mostrarLegendaInformativa()
     {
-        if (gestor == null)
-        {
-            gestor = GameObject.FindGameObjectWithTag("PosicionaCamera").GetComponent<Gestor>();
-        }
         gestor.textStatusBall.text = texto;
     }
 }
