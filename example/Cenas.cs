@@ -65,11 +65,17 @@ namespace Example
         static List<AudioSource> Audios(string nome, int n, GameObject pai) =>
             Varios(nome, n, pai).Select(g => g.AddComponent<AudioSource>()).ToList();
 
-        static Toggle Toggle(string rotulo, GameObject pai)
+        /// <summary>A settings row: its toggles in one ToggleGroup.</summary>
+        static List<Toggle> Toggles(GameObject pai, params string[] rotulos)
         {
-            var t = Ui("Toggle " + rotulo, pai).AddComponent<Toggle>();
-            Ui("Label", t.gameObject).AddComponent<Text>().text = rotulo;
-            return t;
+            var grupo = Ui("ToggleGroup " + rotulos[0], pai).AddComponent<ToggleGroup>();
+            return rotulos.Select(rotulo =>
+            {
+                var t = Ui("Toggle " + rotulo, grupo.gameObject).AddComponent<Toggle>();
+                t.group = grupo;
+                Ui("Label", t.gameObject).AddComponent<Text>().text = rotulo;
+                return t;
+            }).ToList();
         }
 
         // ---------- scene 0: terms and login ----------
@@ -164,6 +170,19 @@ namespace Example
         /// <summary>Where a ball without points starts a turn (Gestor's start area), in GoJogadores' space.</summary>
         public static readonly Vector3 AreaInicial = new Vector3(55.47214f, 33.88605f, -50.59775f);
 
+        /// <summary>Where the shot and lateral controls and the pause button show on the screen.</summary>
+        public static readonly Vector3 TelaFrontal = new Vector3(960, 400, 0), TelaLateral = new Vector3(1200, 400, 0), TelaPausa = new Vector3(1820, 80, 0);
+
+        /// <summary>Stands a control of the view on the ray through its screen point: at the ball's level, or at a distance.</summary>
+        static void NaTela(GameObject controle, Camera camera, Vector3 ponto, float escala, float distancia = 0)
+        {
+            // The view stands at the origin while the scene is built, so the ray is in its space.
+            var raio = camera.ScreenPointToRay(ponto);
+            controle.transform.SetParent(camera.transform.parent, false);
+            controle.transform.localPosition = raio.origin + raio.direction * (distancia > 0 ? distancia : -raio.origin.y / raio.direction.y);
+            controle.transform.localScale = new Vector3(escala, 0.05f, escala);
+        }
+
         static void Game()
         {
             // The field: GoJogadores' space puts the start area at world (10.985, 0.2, -16.2), 1 unit a metre.
@@ -205,7 +224,7 @@ namespace Example
                 bola.numeroJogador = i;
                 bola.corTime = i % 2 == 0 ? bola.corDoTime.vermelha : bola.corDoTime.branca;
                 bola.GoSpaco = jogadores;
-                bola.reposicionamentoBola = 50;
+                bola.reposicionamentoBola = 50 + 0.15f * i;
                 gestor.bolas.Add(b);
                 gestor.pontuacaoUsuario.Add(0);
             }
@@ -339,6 +358,7 @@ namespace Example
                 var quad = Novo("Quad (" + n + ")", null, n == 1 ? "sensorExterno" : null);
                 quad.transform.position = bordas[n - 1];
                 gestor.sensoresEmCenaExternos.Add(quad.AddComponent<BoxCollider>());
+                gestor.gameObjectLinhaMarcatoriaOutBall[n - 1].transform.position = bordas[n - 1];
                 var outBall = quad.AddComponent<OutBall>();
                 outBall.marcador = marcadores;
                 outBall.txt = textoOut;
@@ -352,6 +372,7 @@ namespace Example
             var areaInterna = Com<script_sensorAreaInternaCampo>("AreaInternaCampo");
             areaInterna.gestor = gestor;
             areaInterna.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            gestor.gameObjectEmCena[1] = areaInterna.gameObject;
             Com<script_colisoresFinalAmbiente>("ColisoresFinalAmbiente").gameObject.AddComponent<BoxCollider>();
 
             var campo = Com<script_campo>("Campo");
@@ -363,6 +384,7 @@ namespace Example
             // The controls.
             var frontal = Com<script_joystickFrontal>("JoystickFrontal", null, "frontal");
             frontal.gameObject.AddComponent<BoxCollider>();
+            NaTela(frontal.gameObject, camera, TelaFrontal, 0.3f);
             frontal.gestor = gestor;
             frontal.spriteRendererEmCena = new List<SpriteRenderer> { Com<SpriteRenderer>("SpriteFrontal", frontal.gameObject), Com<SpriteRenderer>("SpriteLateral", frontal.gameObject) };
             frontal.circuloMarcatorio = Novo("CirculoMarcatorio", null, null, false);
@@ -374,6 +396,7 @@ namespace Example
             frontal.prefabTaco = Host.Prefab(Novo("Taco"));
             var lateral = Com<script_joystickLateral>("JoystickLateral", null, "lateral");
             lateral.gameObject.AddComponent<BoxCollider>();
+            NaTela(lateral.gameObject, camera, TelaLateral, 0.2f);
             lateral.gestor = gestor;
             lateral.grupoBotoes = Novo("GrupoBotoes");
             lateral.spriteRendererEmCena = new List<SpriteRenderer> { Com<SpriteRenderer>("SpriteSeta", lateral.gameObject) };
@@ -403,6 +426,8 @@ namespace Example
             chat.audioSourceEmCena = Audios("AudioChat", 2, chat.gameObject);
 
             var pausa = Com<Provisorio>("Provisorio", null, "menuPause");
+            pausa.gameObject.AddComponent<BoxCollider>();
+            NaTela(pausa.gameObject, camera, TelaPausa, 0.05f, 0.3f);
             Campo(pausa, "pauses", pausa.gameObject.AddComponent<Animator>());
             Campo(pausa, "sprt_But", Novo("BotaoPausa"));
 
@@ -411,9 +436,9 @@ namespace Example
             menuJogo.gameObjectEmCena[5] = gestorGo;
             menuJogo.gameObjectEmCena[6].AddComponent<Slider>();
             menuJogo.gameObjectEmCena[8].AddComponent<Slider>();
-            menuJogo.toggleEmCena1 = new[] { "10", "20", "30" }.Select(t => Toggle(t, menuJogo.gameObject)).ToList();
-            menuJogo.toggleEmCena2 = new[] { "invertido", "normal" }.Select(t => Toggle(t, menuJogo.gameObject)).ToList();
-            menuJogo.toggleEmCena3 = new[] { "reto", "lateralizado" }.Select(t => Toggle(t, menuJogo.gameObject)).ToList();
+            menuJogo.toggleEmCena1 = Toggles(menuJogo.gameObject, "10", "20", "30");
+            menuJogo.toggleEmCena2 = Toggles(menuJogo.gameObject, "invertido", "normal");
+            menuJogo.toggleEmCena3 = Toggles(menuJogo.gameObject, "reto", "lateralizado");
             menuJogo.cameraHud = Com<Camera>("CameraHud");
             menuJogo.legendasistemaOperacional = TextoUi("SistemaOperacional", menuJogo.gameObject).gameObject;
 

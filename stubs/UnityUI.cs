@@ -43,7 +43,30 @@ namespace UnityEngine.UI
 
     public class Toggle : Behaviour
     {
-        public bool isOn;
+        bool ligado;
+        ToggleGroup grupo;
+
+        /// <summary>Turning a toggle on turns the others of its group off.</summary>
+        public bool isOn
+        {
+            get => ligado;
+            set
+            {
+                ligado = value;
+                if (value && grupo != null)
+                    foreach (var outro in grupo.toggles) if (outro != this) outro.ligado = false;
+            }
+        }
+
+        public ToggleGroup group
+        {
+            set { grupo = value; grupo.toggles.Add(this); }
+        }
+    }
+
+    public class ToggleGroup : Behaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
     }
 
     public class Slider : Behaviour

@@ -25,11 +25,23 @@ public class CenaJogoTests
         Host.Frame();
     }
 
+    static void ArrastarToque(Vector3 de, float dx)
+    {
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = de } };
+        Host.Frame();
+        Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = de + new Vector3(dx, 0, 0), deltaPosition = new Vector2(dx, 0) } };
+        Host.Frame();
+        Input.touches = new Touch[0];
+    }
+
+    static readonly Vector3[] Controles = { Cenas.TelaFrontal, Cenas.TelaLateral, Cenas.TelaPausa };
+
     [Fact]
-    public void J23_GiroDoCampoComMouseRecusadoNaBolaEComJoystick()
+    public void J23_GiroDoCampoComMouseRecusadoNaBolaNosControlesEComJoystick()
     {
         Partida();
-        ArrastarMouse(new Vector3(960, 540, 0), 100);
+        foreach (var ponto in Controles.Append(new Vector3(960, 540, 0)))
+            ArrastarMouse(ponto, 100);
         Perto(0, Vista.eulerAngles.y);
         G.tipoMovimento = 3;
         ArrastarMouse(new Vector3(960, 200, 0), 100);
@@ -43,11 +55,9 @@ public class CenaJogoTests
     public void J23_GiroDoCampoComToque()
     {
         Partida(true, "Android OS 13");
-        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(960, 200) } };
-        Host.Frame();
-        Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(1000, 200), deltaPosition = new Vector2(40, 0) } };
-        Host.Frame();
-        Input.touches = new Touch[0];
+        foreach (var ponto in Controles) ArrastarToque(ponto, 40);
+        Perto(0, Vista.eulerAngles.y);
+        ArrastarToque(new Vector3(960, 200, 0), 40);
         Assert.InRange(Vista.eulerAngles.y, 300, 359);
     }
 
@@ -186,14 +196,14 @@ public class CenaJogoTests
         Assert.Equal(2700, script_movimentoGiroCampo.velocidadeDeRotacaoDoMundo);
         Assert.Equal(155, script_menuJogo.posicaoMaximaRelacaoMouseBolaEixoY);
 
-        m.toggleEmCena1[2].isOn = false; m.toggleEmCena1[0].isOn = true;
+        m.toggleEmCena1[1].isOn = true;
         m.alterarValorDoToggleTempoDaJogada();
-        Assert.Equal(10, g.tempoTotalDaJogada);
-        Assert.Equal(10, PlayerPrefs.GetFloat("tempoTotalDaJogada"));
-        m.toggleEmCena2[1].isOn = false; m.toggleEmCena2[0].isOn = true;
+        Assert.Equal(20, g.tempoTotalDaJogada);
+        Assert.Equal(20, PlayerPrefs.GetFloat("tempoTotalDaJogada"));
+        m.toggleEmCena2[0].isOn = true;
         m.alterarValorDoToggleTipoInversaoMouse();
         Assert.Equal("invertido", PlayerPrefs.GetString("TipoInversaoMouse"));
-        m.toggleEmCena3[1].isOn = false; m.toggleEmCena3[0].isOn = true;
+        m.toggleEmCena3[0].isOn = true;
         m.alterarValorDoToggleTipoJoystick();
         Assert.Equal("reto", script_joystickFrontal.tipoJoystick);
         m.gameObjectEmCena[6].GetComponent<Slider>().value = 0.5f;

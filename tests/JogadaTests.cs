@@ -48,6 +48,29 @@ public class JogadaTests
         Assert.Equal(moedas + 220, pf.moedas);
     }
 
+    /// <summary>Ball 2's time runs out (actor 2 does not play it), and ball 3's turn begins.</summary>
+    static void AteAVezDaBola3()
+    {
+        Host.Seconds(7);
+        G.tempoRestanteDaJogada = 0.1f;
+        Host.Seconds(7);
+        Assert.Equal(2, G.jogador);
+    }
+
+    [Fact]
+    public void J18_BolaDeOutraVezEntraNoCampoEPontua()
+    {
+        Partida();
+        var areaInterna = Go("AreaInternaCampo");
+        Tacada();
+        Fisica.Rolar(Bola(0), Parada, areaInterna);
+        AteAVezDaBola3();
+        Tacada();
+        Fisica.Rolar(Bola(2), Parada, areaInterna, Go("SensorEntrada1"), Go("SensorSaida1"));
+        Assert.Equal(1, G.pontuacaoUsuario[2]);
+        Assert.Equal(1, B(2).qtdjogada);
+    }
+
     [Fact]
     public void J18_GuetosEPinoSoNaOrdemEBolaForaNaoPontua()
     {
@@ -82,6 +105,13 @@ public class JogadaTests
         Assert.Equal(0, B(0).qtdjogada);
         Host.Seconds(1);
         Assert.Equal("ICHI BAN AGARI", G.configuretions.Txt_Juiz.text);
+
+        AteAVezDaBola3();
+        G.pontuacaoUsuario[2] = 3;
+        Tacada();
+        Host.Collide(Bola(2), Go("Pino"), Bola(2).transform.position);
+        Perto(50.45f, Bola(2).transform.localPosition.x);
+        Perto(50.15f, Bola(0).transform.localPosition.x);
     }
 
     static Vector3 TocarEParar()
@@ -157,6 +187,8 @@ public class JogadaTests
             Assert.Equal(esperado[q - 1], B(0).posicaoOutBall);
             Assert.Equal(0, B(0).qtdjogada);
             Assert.True(G.gameObjectLinhaMarcatoriaOutBall[q - 1].activeSelf);
+            var camera = G.cameraOutBall.transform;
+            Assert.True(Vector3.Dot(camera.forward, (Go("Quad (" + q + ")").transform.position - camera.position).normalized) > 0.99f);
         }
         var outBall = Obj<OutBall>("Quad (4)");
         Assert.Equal("OUTBALL - Bola do jogador", outBall.txt.text);
