@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shot control: press, pull back and release to hit the ball along the camera's heading. After a
-/// spark it sends the touched ball instead, with no stroke used.
+/// Shot control: press, pull back and release to hit the ball along the camera's heading, turned by
+/// the pointer's sideways move when tipoJoystick is "lateralizado". After a spark it sends the
+/// touched ball instead, with no stroke used, and the spark cycle ends.
 /// </summary>
 public class script_joystickFrontal : MonoBehaviour
 {
@@ -20,6 +21,7 @@ public class script_joystickFrontal : MonoBehaviour
     public Gestor gestor;
     public float forcaPorImpulso = 0.05f;
     Vector3 pointClick1, pointClick2;
+    float desvio;
 
     private void FixedUpdate()
     {
@@ -32,6 +34,12 @@ public class script_joystickFrontal : MonoBehaviour
         // Puxar para baixo arma a tacada; com o mouse invertido, empurrar para cima.
         float puxada = script_joystick.tipoInversaoMouse ? pointClick2.y - pointClick1.y : pointClick1.y - pointClick2.y;
         gestor.impulso = Mathf.Clamp(puxada, 0, script_menuJogo.posicaoMaximaRelacaoMouseBolaEixoY);
+        // Lateralizado: a tacada, e a mira com ela, vira para o lado em que o ponteiro andou, pelo
+        // angulo do movimento com a vertical; reto: segue a direcao da vista.
+        desvio = tipoJoystick == "lateralizado"
+            ? Mathf.Atan2(pointClick2.x - pointClick1.x, Mathf.Abs(pointClick2.y - pointClick1.y)) * Mathf.Rad2Deg
+            : 0;
+        mira.transform.localRotation = Quaternion.Euler(0, desvio, 0);
 
         // O taco recua e a linha de mira cresce com a forca.
         tacoIntanciado.transform.localPosition = new Vector3(0, 0, -gestor.impulso * 0.001f);
@@ -48,6 +56,7 @@ public class script_joystickFrontal : MonoBehaviour
         clickEmDrag = true;
         gestor.tipoMovimento = 3;
         pointClick1 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        desvio = 0;
         mira = Instantiate(prefabMira, gestor.posicionaCamera.transform);
         lineRenderer = mira.GetComponent<script_estiloLineRender>().lineRenderer;
         tacoIntanciado = Instantiate(prefabTaco, mira.transform);
@@ -63,7 +72,7 @@ public class script_joystickFrontal : MonoBehaviour
 
         if (gestor.impulso > 0)
         {
-            Vector3 direcao = gestor.posicionaCamera.transform.forward;
+            Vector3 direcao = Quaternion.Euler(0, desvio, 0) * gestor.posicionaCamera.transform.forward;
             direcao = new Vector3(direcao.x, 0, direcao.z).normalized * gestor.impulso * forcaPorImpulso;
             bola bolaDaVez = gestor.bolas[gestor.jogador].GetComponent<bola>();
 
@@ -74,9 +83,12 @@ public class script_joystickFrontal : MonoBehaviour
                 bolaDaVez.GoSpaco.transform.parent = gestor.GoJogadores.transform;
                 bolaDaVez.GoSpaco.GetComponent<Rigidbody>().velocity = direcao;
                 gestor.chutouEmEspaco = true;
+                gestor.cicloSpaco = false;
             }
             else
             {
+                // O controle lateral deixa a bola cinematica; sem isso ela nao guardaria a velocidade.
+                gestor.bolas[gestor.jogador].GetComponent<Rigidbody>().isKinematic = false;
                 gestor.bolas[gestor.jogador].GetComponent<Rigidbody>().velocity = direcao;
                 bolaDaVez.qtdjogada -= 1;
             }

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Match clock and match end: runs Gestor.tempoTotal down while the match goes on, and ends the
-/// match when a team has all five balls at 4 points or when the clock is out.
+/// match when a team has all five balls at 4 points or when the clock is out; a win shows the
+/// victory picture.
 /// </summary>
 public class script_tempo : MonoBehaviour
 {
@@ -72,6 +73,10 @@ public class script_tempo : MonoBehaviour
         int meuTime = PhotonNetwork.LocalPlayer.ActorNumber == 1 ? 0 : 1;
         string resultado = vencedor == -1 ? "EMPATE" : vencedor == meuTime ? "VOCE VENCEU" : "VOCE PERDEU";
         gestorDoMultiplayer.gameObjectEmCena[6].GetComponent<TextMeshPro>().text = resultado;
+        if (resultado == "VOCE VENCEU")
+        {
+            gestorDoMultiplayer.gameObjectEmCena[7].GetComponent<SpriteRenderer>().sprite = gestorDoMultiplayer.spriteEmCena[0];
+        }
         print("fim da partida: " + resultado);
         gestorDoMultiplayer.AtivandoPainelAviso();
     }

@@ -231,9 +231,21 @@ namespace UnityEngine
     /// <summary>Keeps the body's state; the host moves bodies (no simulation).</summary>
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
+        Vector3 velocidade;
+        bool cinematico;
         public Vector3 angularVelocity;
-        public bool isKinematic;
+
+        /// <summary>A kinematic body keeps no velocity, and turning one kinematic stops it.</summary>
+        public Vector3 velocity
+        {
+            get => velocidade;
+            set => velocidade = cinematico ? Vector3.zero : value;
+        }
+
+        public bool isKinematic
+        {
+            set { cinematico = value; if (value) velocidade = Vector3.zero; }
+        }
         public float maxAngularVelocity = 7;
 
         public void AddRelativeTorque(Vector3 torque, ForceMode mode)

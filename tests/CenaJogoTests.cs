@@ -273,6 +273,14 @@ public class CenaJogoTests
     }
 
     static string Aviso => Obj<script_gestorDoMultiplayer>("PosicionaCamera").gameObjectEmCena[6].GetComponent<TextMeshPro>().text;
+    static bool FiguraDeVitoria
+    {
+        get
+        {
+            var m = Obj<script_gestorDoMultiplayer>("PosicionaCamera");
+            return m.gameObjectEmCena[7].GetComponent<SpriteRenderer>().sprite == m.spriteEmCena[0];
+        }
+    }
 
     [Fact]
     public void J30_RelogioDaPartidaEVitoriaComCincoAgaris()
@@ -287,6 +295,7 @@ public class CenaJogoTests
         Tacada();
         Host.Collide(Bola(0), Go("Pino"), Bola(0).transform.position);
         Assert.Equal("VOCE VENCEU", Aviso);
+        Assert.True(FiguraDeVitoria);
         Host.Seconds(8.1f);
         Assert.Equal("Termos", Ativa);
     }
@@ -303,6 +312,7 @@ public class CenaJogoTests
             Host.Frames(5);
             Assert.Equal("00:00", G.TempoMesh.text);
             Assert.Equal(esperado, Aviso);
+            Assert.Equal(esperado == "VOCE VENCEU", FiguraDeVitoria);
         }
     }
 

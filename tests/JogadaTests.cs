@@ -170,6 +170,21 @@ public class JogadaTests
     static void Sair(int bola, int quad, Vector3 ponto) => Host.Collide(Bola(bola), Go("Quad (" + quad + ")"), ponto);
 
     [Fact]
+    public void J21_BolaMandadaPeloSparkSaiEAVezContinua()
+    {
+        Partida();
+        B(3).statusOutBall = false;
+        TocarEParar();
+        Tacada();
+        Sair(3, 3, new Vector3(12, 0.2f, -4));
+        Assert.Equal("OUTBALL - Bola espacada", G.script_OutBallDoLocalOutball.txt.text);
+        Assert.True(B(3).statusOutBall);
+        Fisica.Rolar(Bola(3), new Vector3(12, 0.2f, -3));
+        Assert.Equal(0, G.jogador);
+        Assert.True(G.jogadaLiberada);
+    }
+
+    [Fact]
     public void J21_BolaDoJogadorComPontosSaiPelasQuatroBordas()
     {
         Partida();

@@ -120,6 +120,8 @@ public class PartidaTests
         G.pontuacaoUsuario[0] = 1;
         Fisica.Arrastar(lateral, 0, -100000);
         Perto(11.61f, Bola(0).transform.position.x, 0.001f);
+        Tacada();
+        Assert.True(Bola(0).GetComponent<Rigidbody>().velocity.z > 1);
     }
 
     [Fact]
@@ -149,6 +151,31 @@ public class PartidaTests
         Fisica.Rolar(Bola(0), new Vector3(11, 0.2f, -14));
         Assert.Equal(1, g.jogador);
         Assert.False(Erros);
+    }
+
+    [Fact]
+    public void J17_ControleLateralizadoViraATacadaERetoNao()
+    {
+        Partida();
+        Tecla(KeyCode.T);
+        var frontal = Go("JoystickFrontal");
+        Input.mousePosition = Cenas.TelaFrontal;
+        frontal.SendMessage("OnMouseDown");
+        Input.mousePosition = Cenas.TelaFrontal + new Vector3(50, 100, 0);
+        Host.Frame();
+        Perto(26.57f, G.posicionaCamera.transform.Find("Mira(Clone)").localRotation.eulerAngles.y);
+        frontal.SendMessage("OnMouseUp");
+        var v = Bola(0).GetComponent<Rigidbody>().velocity;
+        Perto(0.5f, v.x / v.z);
+
+        Fisica.Rolar(Bola(0), new Vector3(11, 0.2f, -14));
+        var m = Obj<script_menuJogo>("MenuJogo");
+        m.toggleEmCena3[0].isOn = true;
+        m.alterarValorDoToggleTipoJoystick();
+        Fisica.Arrastar(frontal, 100, 50);
+        v = Bola(0).GetComponent<Rigidbody>().velocity;
+        Assert.True(v.z > 4);
+        Perto(0, v.x);
     }
 
     [Fact]
