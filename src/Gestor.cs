@@ -1200,43 +1200,43 @@ public class Gestor : MonoBehaviour
             }
 
             notif_Gueto.text = "PARABENS PASSOU NO GUETO 1";
-            if (jogador == 0)
+            if (player == 0)
             {
                 configuretions.legenda_Animations = "ICHI BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 1)
+            else if (player == 1)
             {
                 configuretions.legenda_Animations = "NI BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 2)
+            else if (player == 2)
             {
                 configuretions.legenda_Animations = "SAN BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 3)
+            else if (player == 3)
             {
                 configuretions.legenda_Animations = "YON BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 4)
+            else if (player == 4)
             {
                 configuretions.legenda_Animations = "GO BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 5)
+            else if (player == 5)
             {
                 configuretions.legenda_Animations = "ROKU BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 6)
+            else if (player == 6)
             {
                 configuretions.legenda_Animations = "NANA BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 7)
+            else if (player == 7)
             {
                 configuretions.legenda_Animations = "HACHI BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 8)
+            else if (player == 8)
             {
                 configuretions.legenda_Animations = "KYUU BAN ICHI GATE TSUKA";
             }
-            else if (jogador == 9)
+            else if (player == 9)
             {
                 configuretions.legenda_Animations = "JUU BAN ICHI GATE TSUKA";
             }
@@ -1254,43 +1254,43 @@ public class Gestor : MonoBehaviour
                 audioSourceEmCena[2].GetComponent<AudioSource>().Play();
             }
             notif_Gueto.text = "PARABENS PASSOU NO GUETO 2";
-            if (jogador == 0)
+            if (player == 0)
             {
                 configuretions.legenda_Animations = "ICHI BAN NI GATE TSUKA";
             }
-            else if (jogador == 1)
+            else if (player == 1)
             {
                 configuretions.legenda_Animations = "NI BAN NI GATE TSUKA";
             }
-            else if (jogador == 2)
+            else if (player == 2)
             {
                 configuretions.legenda_Animations = "SAN BAN NI GATE TSUKA";
             }
-            else if (jogador == 3)
+            else if (player == 3)
             {
                 configuretions.legenda_Animations = "YON BAN NI GATE TSUKA";
             }
-            else if (jogador == 4)
+            else if (player == 4)
             {
                 configuretions.legenda_Animations = "GO BAN NI GATE TSUKA";
             }
-            else if (jogador == 5)
+            else if (player == 5)
             {
                 configuretions.legenda_Animations = "ROKU BAN NI GATE TSUKA";
             }
-            else if (jogador == 6)
+            else if (player == 6)
             {
                 configuretions.legenda_Animations = "NANA BAN NI GATE TSUKA";
             }
-            else if (jogador == 7)
+            else if (player == 7)
             {
                 configuretions.legenda_Animations = "HACHI BAN NI GATE TSUKA";
             }
-            else if (jogador == 8)
+            else if (player == 8)
             {
                 configuretions.legenda_Animations = "KYUU BAN NI GATE TSUKA";
             }
-            else if (jogador == 9)
+            else if (player == 9)
             {
                 configuretions.legenda_Animations = "JUU BAN NI GATE TSUKA";
             }
@@ -1313,43 +1313,43 @@ public class Gestor : MonoBehaviour
                 audioSourceEmCena[4].GetComponent<AudioSource>().Play();
             }
             notif_Gueto.text = "PARABENS PASSOU NO GUETO 3";
-            if (jogador == 0)
+            if (player == 0)
             {
                 configuretions.legenda_Animations = "ICHI BAN SAN GATE TSUKA";
             }
-            else if (jogador == 1)
+            else if (player == 1)
             {
                 configuretions.legenda_Animations = "NI BAN SAN GATE TSUKA";
             }
-            else if (jogador == 2)
+            else if (player == 2)
             {
                 configuretions.legenda_Animations = "SAN BAN SAN GATE TSUKA";
             }
-            else if (jogador == 3)
+            else if (player == 3)
             {
                 configuretions.legenda_Animations = "YON BAN SAN GATE TSUKA";
             }
-            else if (jogador == 4)
+            else if (player == 4)
             {
                 configuretions.legenda_Animations = "GO BAN SAN GATE TSUKA";
             }
-            else if (jogador == 5)
+            else if (player == 5)
             {
                 configuretions.legenda_Animations = "ROKU BAN SAN GATE TSUKA";
             }
-            else if (jogador == 6)
+            else if (player == 6)
             {
                 configuretions.legenda_Animations = "NANA BAN SAN GATE TSUKA";
             }
-            else if (jogador == 7)
+            else if (player == 7)
             {
                 configuretions.legenda_Animations = "HACHI BAN SAN GATE TSUKA";
             }
-            else if (jogador == 8)
+            else if (player == 8)
             {
                 configuretions.legenda_Animations = "KYUU BAN SAN GATE TSUKA";
             }
-            else if (jogador == 9)
+            else if (player == 9)
             {
                 configuretions.legenda_Animations = "JUU BAN SAN GATE TSUKA";
             }
@@ -1380,43 +1380,43 @@ public class Gestor : MonoBehaviour
                 audioSourceEmCena[4].GetComponent<AudioSource>().Play();
             }
             notif_Gueto.text = "PARABENS VOCE CONCLUIU O AGARI";
-            if (jogador == 0)
+            if (player == 0)
             {
                 configuretions.legenda_Animations = "ICHI BAN AGARI";
             }
-            else if (jogador == 1)
+            else if (player == 1)
             {
                 configuretions.legenda_Animations = "NI BAN AGARI";
             }
-            else if (jogador == 2)
+            else if (player == 2)
             {
                 configuretions.legenda_Animations = "SAN BAN AGARI";
             }
-            else if (jogador == 3)
+            else if (player == 3)
             {
                 configuretions.legenda_Animations = "YON BAN AGARI";
             }
-            else if (jogador == 4)
+            else if (player == 4)
             {
                 configuretions.legenda_Animations = "GO BAN AGARI";
             }
-            else if (jogador == 5)
+            else if (player == 5)
             {
                 configuretions.legenda_Animations = "ROKU BAN AGARI";
             }
-            else if (jogador == 6)
+            else if (player == 6)
             {
                 configuretions.legenda_Animations = "NANA BAN AGARI";
             }
-            else if (jogador == 7)
+            else if (player == 7)
             {
                 configuretions.legenda_Animations = "HACHI BAN AGARI";
             }
-            else if (jogador == 8)
+            else if (player == 8)
             {
                 configuretions.legenda_Animations = "KYUU BAN AGARI";
             }
-            else if (jogador == 9)
+            else if (player == 9)
             {
                 configuretions.legenda_Animations = "JUU BAN AGARI";
             }

@@ -45,12 +45,12 @@ public class script_chat : MonoBehaviour
 
         gameObjectEmCena[1].GetComponent<TextMeshProUGUI>().text = msg;
 
+        CancelInvoke("removendoMesagem");
         Invoke("removendoMesagem", 5f);
 
     }
     public void removendoMesagem()
     {
-        CancelInvoke("removendoMesagem");
         gameObjectEmCena[0].SetActive(false);
         gameObjectEmCena[1].GetComponent<TextMeshProUGUI>().text = "";
     }

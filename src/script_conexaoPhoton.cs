@@ -117,6 +117,7 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
     public override void OnJoinedLobby()
     {
         print("entrou no lobby");
+        click = false;
         GameObjecEmCena[19].SetActive(true);
     }
 
@@ -295,8 +296,7 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
     public void buttonClicked(string param)
     {
         Debug.Log("clicou!!");
-        // click is never reset in this class, so after one join attempt further list clicks do
-        // nothing.
+        // One join attempt per lobby visit: click is reset when the lobby is joined again.
         if (!click)
         {
             PhotonNetwork.JoinRoom(param);

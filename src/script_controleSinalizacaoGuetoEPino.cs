@@ -72,9 +72,11 @@ public class script_controleSinalizacaoGuetoEPino : MonoBehaviour
                 transform.rotation = GameObject.FindGameObjectWithTag("PosicionaCamera").transform.rotation;
             }
 
-            // Invoke runs again every frame while the flag is on, so several calls stack up; the
-            // first one to fire turns the flag off about 5 seconds after the request.
-            Invoke("desligarABuscaDePosicaoDasLegenda", 5);
+            // Only one call is queued, so the flag goes off 5 seconds after the request.
+            if (!IsInvoking("desligarABuscaDePosicaoDasLegenda"))
+            {
+                Invoke("desligarABuscaDePosicaoDasLegenda", 5);
+            }
         }
 
 

@@ -126,6 +126,7 @@ public class CenaJogoTests
         Tecla(KeyCode.T);
         Tacada();
         Fisica.Rolar(Bola(0), new Vector3(10.985f, 0.2f, -12));
+        Assert.True(G.posicionarLegendasDosPlayers);
         var legenda = G.legendaPlayer.Single(l => l.transform.Find("Text (TMP)").GetComponent<TextMeshPro>().text == "4");
         Assert.True(legenda.activeSelf);
         Perto(Bola(3).transform.localPosition.x, legenda.transform.localPosition.x);
@@ -143,7 +144,12 @@ public class CenaJogoTests
         Assert.True(chat.gameObjectEmCena[0].activeSelf);
         Assert.Equal("Sua vez!", chat.gameObjectEmCena[1].GetComponent<TextMeshProUGUI>().text);
         Assert.True(chat.audioSourceEmCena[0].isPlaying && chat.audioSourceEmCena[1].isPlaying);
-        Host.Seconds(5.1f);
+        Host.Seconds(2);
+        chat.dropdown.value = 2;
+        chat.enviandoMessagem();
+        Host.Seconds(4.5f);
+        Assert.Equal("Obrigado!", chat.gameObjectEmCena[1].GetComponent<TextMeshProUGUI>().text);
+        Host.Seconds(0.6f);
         Assert.False(chat.gameObjectEmCena[0].activeSelf);
         Assert.Equal("", chat.gameObjectEmCena[1].GetComponent<TextMeshProUGUI>().text);
     }

@@ -72,6 +72,19 @@ public class JogadaTests
     }
 
     [Fact]
+    public void J18_JuizNomeiaABolaTocadaQuePassaNoGueto()
+    {
+        Partida();
+        B(3).statusOutBall = false;
+        TocarEParar();
+        Tacada();
+        Fisica.Rolar(Bola(3), Parada, Go("SensorEntrada1"), Go("SensorSaida1"));
+        Assert.Equal(1, G.pontuacaoUsuario[3]);
+        Host.Seconds(2);
+        Assert.Equal("YON BAN ICHI GATE TSUKA", G.configuretions.Txt_Juiz.text);
+    }
+
+    [Fact]
     public void J18_GuetosEPinoSoNaOrdemEBolaForaNaoPontua()
     {
         Partida();

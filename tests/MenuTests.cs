@@ -304,6 +304,22 @@ public class MenuTests
         Assert.True(PhotonNetwork.InLobby);
     }
 
+    static void Clicar(script_conexaoPhoton c, string sala) => c.GameObjecEmCena[13].transform.Cast<Transform>()
+        .First(i => i.Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text == sala).Find("Button").GetComponent<Button>().onClick.Invoke();
+
+    [Fact]
+    public void J11_DepoisDeFecharUmaSalaDaListaPodeSerClicada()
+    {
+        var c = Desafio("livre", "outra");
+        Clicar(c, "livre");
+        Host.Frames(2);
+        c.buttonCloseClicked();
+        Host.Frames(4);
+        Clicar(c, "outra");
+        Host.Frames(2);
+        Assert.Equal("outra", PhotonNetwork.CurrentRoom?.Name);
+    }
+
     [Fact]
     public void J12_TelaDeCarregamentoEnchePrimeiroEDepoisTrocaDeCena()
     {
