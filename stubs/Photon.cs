@@ -27,7 +27,7 @@ namespace ExitGames.Client.Photon
 
 namespace Photon.Realtime
 {
-    public enum DisconnectCause { None, DisconnectByClientLogic }
+    public enum DisconnectCause { DisconnectByClientLogic }
 
     public class TypedLobby
     {
@@ -207,7 +207,7 @@ namespace Photon.Realtime
 
 namespace Photon.Pun
 {
-    public enum RpcTarget { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+    public enum RpcTarget { All, AllBufferedViaServer }
 
     [AttributeUsage(AttributeTargets.Method)]
     public class PunRPC : Attribute { }

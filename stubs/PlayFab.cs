@@ -51,7 +51,6 @@ namespace PlayFab
 
         public static void LoginWithAndroidDeviceID(LoginWithAndroidDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            bool nova = false;
             if (!PlayFabService.contas.TryGetValue(request.AndroidDeviceId ?? "", out var conta))
             {
                 if (!request.CreateAccount || string.IsNullOrEmpty(request.AndroidDeviceId))
@@ -60,10 +59,9 @@ namespace PlayFab
                     return;
                 }
                 PlayFabService.contas[request.AndroidDeviceId] = conta = new PlayFabService.Conta();
-                nova = true;
             }
             PlayFabService.sessao = conta;
-            resultCallback?.Invoke(new LoginResult { NewlyCreated = nova, PlayFabId = request.AndroidDeviceId });
+            resultCallback?.Invoke(new LoginResult());
         }
 
         public static void AddUsernamePassword(AddUsernamePasswordRequest request, Action<AddUsernamePasswordResult> resultCallback, Action<PlayFabError> errorCallback)
@@ -100,8 +98,8 @@ namespace PlayFab
 namespace PlayFab.ClientModels
 {
     public class LoginWithAndroidDeviceIDRequest { public string AndroidDeviceId; public bool CreateAccount; }
-    public class LoginResult { public string PlayFabId; public bool NewlyCreated; }
-    public class RegisterPlayFabUserResult { public string Username; }
+    public class LoginResult { }
+    public class RegisterPlayFabUserResult { }
     public class AddUsernamePasswordRequest { public string Email, Password, Username; }
     public class AddUsernamePasswordResult { public string Username; }
     public class StatisticUpdate { public string StatisticName; public int Value; }

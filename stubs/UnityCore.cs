@@ -22,7 +22,6 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Host.Copiar(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Host.Copiar(original, parent);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -43,7 +42,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        internal bool ativo = true, preservado, naCena = true;
+        internal bool ativo = true, preservado;
         internal readonly List<Component> componentes = new List<Component>();
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
@@ -106,12 +105,9 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public new string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public bool CompareTag(string t) => gameObject.CompareTag(t);
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
         internal virtual void Clonado() { }
     }
 
@@ -152,7 +148,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => chamadas.Add((Time.time + time, methodName, -1));
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             chamadas.Add((Time.time + time, methodName, repeatRate));
-        public void CancelInvoke() => chamadas.Clear();
         public void CancelInvoke(string methodName) => chamadas.RemoveAll(c => c.metodo == methodName);
         public bool IsInvoking(string methodName) => chamadas.Any(c => c.metodo == methodName);
 
@@ -214,7 +209,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
         public int childCount => filhos.Count;
         public Transform GetChild(int index) => filhos[index];
         public IEnumerator GetEnumerator() => filhos.ToList().GetEnumerator();

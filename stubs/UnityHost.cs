@@ -94,7 +94,6 @@ namespace UnityEngine
         public static GameObject Prefab(GameObject g)
         {
             objetos.Remove(g);
-            g.naCena = false;
             foreach (Transform f in g.transform) Prefab(f.gameObject);
             return g;
         }

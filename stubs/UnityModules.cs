@@ -16,12 +16,12 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, A = 97, C = 99, E = 101, L = 108, M = 109, N = 110, P = 112, Q = 113, S = 115, T = 116, Z = 122,
-        Delete = 127, Alpha1 = 49, Alpha2 = 50, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55,
+        A = 97, C = 99, L = 108, P = 112, Q = 113, S = 115, T = 116, Z = 122,
+        Delete = 127, Alpha1 = 49, Alpha2 = 50, Alpha5 = 53, Alpha7 = 55,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
 
     public struct Touch
     {
@@ -75,7 +75,7 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => axisName == "Mouse X" ? eixos.x : axisName == "Mouse Y" ? eixos.y : 0;
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Log, Exception }
 
     public static class Debug
     {
@@ -148,8 +148,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform => collider?.transform;
     }
 
@@ -180,7 +178,7 @@ namespace UnityEngine
                 if (cruza && entrada < melhor)
                 {
                     melhor = entrada;
-                    hitInfo = new RaycastHit { collider = c, distance = entrada, point = ray.origin + ray.direction * entrada };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;
@@ -223,10 +221,9 @@ namespace UnityEngine
         public Collider collider;
         public ContactPoint[] contacts;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { VelocityChange }
 
     /// <summary>Keeps the body's state; the host moves bodies (no simulation).</summary>
     public class Rigidbody : Component
@@ -257,20 +254,19 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object { }
 
-    /// <summary>Keeps the parameters and the last state played.</summary>
+    /// <summary>Keeps the parameters.</summary>
     public class Animator : Behaviour
     {
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         Dictionary<string, int> inteiros = new Dictionary<string, int>();
         public RuntimeAnimatorController runtimeAnimatorController;
-        public string lastPlayed;
 
         internal override void Clonado() { bools = new Dictionary<string, bool>(bools); inteiros = new Dictionary<string, int>(inteiros); }
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void SetInteger(string name, int value) => inteiros[name] = value;
         public int GetInteger(string name) => inteiros.TryGetValue(name, out var v) ? v : 0;
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0) => lastPlayed = stateName;
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0) { }
     }
 
     public class AudioSource : Behaviour
@@ -283,8 +279,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float startSpeed, startSize;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public class Shader

@@ -20,15 +20,11 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour
-    {
-        public Color color = Color.white;
-    }
+    public class Graphic : Behaviour { }
 
     public class Image : Graphic
     {
         public float fillAmount = 1;
-        public Sprite sprite;
     }
 
     public class RawImage : Graphic
