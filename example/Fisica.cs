@@ -21,14 +21,14 @@ namespace Example
             Host.Frames(2);
         }
 
-        /// <summary>A press, a move of the pointer by the given pixels (up is positive), and a release on a control.</summary>
+        /// <summary>A press at the shot control's screen point, a move of the pointer by the given pixels (up is positive), and a release on a control.</summary>
         public static void Arrastar(GameObject controle, float deslocamentoY, float deslocamentoX = 0)
         {
-            Input.mousePosition = new Vector3(960, 400, 0);
+            Input.mousePosition = Cenas.TelaFrontal;
             Input.PressMouse(0);
             controle.SendMessage("OnMouseDown");
             Host.Frame();
-            Input.mousePosition = new Vector3(960 + deslocamentoX, 400 + deslocamentoY, 0);
+            Input.mousePosition = Cenas.TelaFrontal + new Vector3(deslocamentoX, deslocamentoY, 0);
             controle.SendMessage("OnMouseDrag");
             Host.Frames(2);
             Input.ReleaseMouse(0);

@@ -56,7 +56,6 @@ public class script_joystickFrontal : MonoBehaviour
         clickEmDrag = true;
         gestor.tipoMovimento = 3;
         pointClick1 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        desvio = 0;
         mira = Instantiate(prefabMira, gestor.posicionaCamera.transform);
         lineRenderer = mira.GetComponent<script_estiloLineRender>().lineRenderer;
         tacoIntanciado = Instantiate(prefabTaco, mira.transform);
@@ -88,8 +87,9 @@ public class script_joystickFrontal : MonoBehaviour
             else
             {
                 // O controle lateral deixa a bola cinematica; sem isso ela nao guardaria a velocidade.
-                gestor.bolas[gestor.jogador].GetComponent<Rigidbody>().isKinematic = false;
-                gestor.bolas[gestor.jogador].GetComponent<Rigidbody>().velocity = direcao;
+                Rigidbody corpo = bolaDaVez.GetComponent<Rigidbody>();
+                corpo.isKinematic = false;
+                corpo.velocity = direcao;
                 bolaDaVez.qtdjogada -= 1;
             }
 
