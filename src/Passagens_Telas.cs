@@ -237,7 +237,7 @@ public class Passagens_Telas : MonoBehaviour
 
     /// <summary>
     /// Each Selecionar_Taco_N reparents its item under the object named "Objeto_Selecionado", moves
-    /// it to x 0, doubles its scale, then resets the other eleven.
+    /// it to that object's centre, doubles its scale, then resets the other eleven.
     /// </summary>
     public void Selecionar_Taco_1()
     {
@@ -245,9 +245,7 @@ public class Passagens_Telas : MonoBehaviour
         // that name, which would throw here.
         taco_1_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
         tem_Selecao = true;
-        // Uses the world y of Content_Selecao as an anchored y, so the target changes with where
-        // that object sits in the scene.
-        taco_1.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+        taco_1.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
         taco_1.DOScale(new Vector2(2, 2), 0.30f);
 
         // tem_Selecao was set just above, so this block always runs; each reset call also sets
@@ -287,7 +285,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_2_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_2.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_2.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_2.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -318,7 +316,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_3_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_3.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_3.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_3.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -349,7 +347,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_4_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_4.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_4.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_4.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -380,7 +378,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_5_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_5.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_5.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_5.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -411,7 +409,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_6_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_6.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_6.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_6.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -442,7 +440,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_7_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_7.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_7.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_7.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -473,7 +471,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_8_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_8.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_8.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_8.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -505,7 +503,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_9_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_9.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_9.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_9.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -536,7 +534,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_10_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_10.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_10.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_10.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -567,7 +565,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_11_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_11.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_11.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_11.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)
@@ -598,7 +596,7 @@ public class Passagens_Telas : MonoBehaviour
     {
 		taco_12_Selecionado.transform.parent = GameObject.Find("Objeto_Selecionado").transform;
 		tem_Selecao = true;
-		taco_12.DOAnchorPos(new Vector2(0, Content_Selecao.transform.position.y), 0.30f, false);
+		taco_12.DOAnchorPos(new Vector2(0, 0), 0.30f, false);
 		taco_12.DOScale(new Vector2(2, 2), 0.30f);
 
 		if (tem_Selecao)

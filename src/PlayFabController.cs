@@ -3,6 +3,7 @@ using PlayFab.ClientModels;
 using UnityEngine;
 using TMPro;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 
 
 
@@ -92,12 +93,21 @@ public class PlayFabController : MonoBehaviour
         return SystemInfo.deviceUniqueIdentifier;
     }
 
+    //A senha nao fica legivel no aparelho: guarda-se so o sal e o resumo PBKDF2 dela
+    static string ResumoDaSenha(string senha)
+    {
+        using (var pbkdf2 = new Rfc2898DeriveBytes(senha, 16, 100000, HashAlgorithmName.SHA256))
+        {
+            return System.Convert.ToBase64String(pbkdf2.Salt) + ":" + System.Convert.ToBase64String(pbkdf2.GetBytes(32));
+        }
+    }
+
     //LOGIN E ativa RERISTER--------
     void OnRegisterSuccess(PlayFab.ClientModels.RegisterPlayFabUserResult result)
     {
         Debug.Log("Congratulations, OnRegisterSuccess");
         PlayerPrefs.SetString("EMAIL", userEmail);
-        PlayerPrefs.SetString("PASSWORD", userPassword);
+        PlayerPrefs.SetString("PASSWORD", ResumoDaSenha(userPassword));
       
     }
     void OnRegisterFailure(PlayFab.PlayFabError error)
@@ -120,7 +130,7 @@ public class PlayFabController : MonoBehaviour
     {
         Debug.Log("Congratulations, OnAddLoginSuccess");
         PlayerPrefs.SetString("EMAIL", userEmail);
-        PlayerPrefs.SetString("PASSWORD", userPassword);
+        PlayerPrefs.SetString("PASSWORD", ResumoDaSenha(userPassword));
     }
 
 

@@ -37,6 +37,7 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
     public bool click;
     public bool ProcurarTorneio;
     public bool EncontrouTorneio;
+    bool reconectar;
 
     public Escolha_Estadios script_escolha_de_estadios;
 
@@ -88,9 +89,8 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
 
         print("iniciarProcessoDeConexaoAoServidorPhoto");
 
-        // Random.Range with equal int bounds returns that bound, so every default nickname here
-        // comes out as "Player1000".
-        nomeUsuario = "Player" + Random.Range(1000, 1000);
+        // Random.Range's int maximum is exclusive: a default nickname is "Player1000" to "Player9999".
+        nomeUsuario = "Player" + Random.Range(1000, 10000);
         PhotonNetwork.NickName = nomeUsuario;
         PhotonNetwork.ConnectUsingSettings();
         // Called directly right after ConnectUsingSettings only to log; it does not wait for the
@@ -136,11 +136,10 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
         PhotonNetwork.NickName = nomeUsuario;
 
 
-        // An empty room-name field falls back to a generated name, which with equal Range bounds
-        // is always "sala1000", so JoinOrCreateRoom joins that room if it exists.
+        // An empty room-name field falls back to a generated name, "sala1000" to "sala9999".
         if (InputFieldEmCena[0].text == "")
         {
-            nomeSala = "sala" + Random.Range(1000, 1000);
+            nomeSala = "sala" + Random.Range(1000, 10000);
         }
         else
         {
@@ -176,6 +175,13 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
         print("falhou em entrar em uma sala aleatoria");
 
         print("criando uma sala com as propriedades requiridas");
+    }
+
+    public override void OnJoinRoomFailed(short returnCode, string message)
+    {
+        // The room filled or closed before the join: another room of the list may be tried.
+        click = false;
+        EncontrouTorneio = false;
     }
 
     public override void OnJoinedRoom()
@@ -242,8 +248,8 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
 
     public override void OnRoomListUpdate(List<RoomInfo> roomList)
     {
-        // Each update adds new list entries without removing old ones; only buttonCloseClicked
-        // destroys the entries under GameObjecEmCena[13].
+        // Each update carries only the rooms that changed; listaDeSalas replaces their entries
+        // under GameObjecEmCena[13].
         listaDeSalas(roomList);
 
         if (ProcurarTorneio)
@@ -262,7 +268,15 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
         {
             print("-Name:" + room.Name+ " -IsVisible:"+ room.IsVisible + "-IsOpen:"+room.IsOpen);
 
-            if (room.IsVisible && room.IsOpen)
+            foreach (Transform item in GameObjecEmCena[13].transform)
+            {
+                if (item.Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text == room.Name)
+                {
+                    Destroy(item.gameObject);
+                }
+            }
+
+            if (room.IsVisible && room.IsOpen && !room.RemovedFromList)
             {
 
                 object value;
@@ -296,7 +310,8 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
     public void buttonClicked(string param)
     {
         Debug.Log("clicou!!");
-        // One join attempt per lobby visit: click is reset when the lobby is joined again.
+        // One join attempt at a time: click is reset when the lobby is joined again or the join
+        // fails.
         if (!click)
         {
             PhotonNetwork.JoinRoom(param);
@@ -339,12 +354,23 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
         PhotonNetwork.Disconnect();
         gameMode.Clear();
         cancelarAVerificacaoDeNumeroPlayers_OnJoinedRoom();
-        // Reconnects right away so the lobby list is available again after closing.
-        iniciarProcessoDeConexaoAoServidorPhoto();
+        // Reconnects so the lobby list is available again after closing: once the disconnect has
+        // finished (OnDisconnected), or right away when there was no connection to close.
+        reconectar = PhotonNetwork.IsConnected;
+        if (!reconectar) iniciarProcessoDeConexaoAoServidorPhoto();
 
         foreach (Transform item in GameObjecEmCena[13].transform)
         {
             Destroy(item.gameObject);
+        }
+    }
+
+    public override void OnDisconnected(DisconnectCause cause)
+    {
+        if (reconectar)
+        {
+            reconectar = false;
+            iniciarProcessoDeConexaoAoServidorPhoto();
         }
     }
 
@@ -359,7 +385,7 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
         EncontrouTorneio = false;
         salasAbertas = 0;
 
-        nomeUsuario = "Jogador" + Random.Range(1000, 1000);
+        nomeUsuario = "Jogador" + Random.Range(1000, 10000);
         PhotonNetwork.NickName = nomeUsuario;
     }
 
@@ -369,13 +395,13 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
 
         if(roomList.Count == 0)
         {
-            // With no rooms listed, this client creates one and waits; the name is always
-            // "sala1000" because of the equal Range bounds, so other searchers join it.
-            nomeSala = "sala" + Random.Range(1000, 1000);
+            // With no rooms listed, this client creates one and waits; other searchers find it in
+            // their room list. A second empty update overwrites the keys instead of adding them.
+            nomeSala = "sala" + Random.Range(1000, 10000);
 
-            gameMode.Add("Game", "GateballSuperLeague");
-            gameMode.Add("TempoDaPartida", PhotonNetwork.Time);
-            gameMode.Add("TempoDaJogada", PhotonNetwork.Time);
+            gameMode["Game"] = "GateballSuperLeague";
+            gameMode["TempoDaPartida"] = PhotonNetwork.Time;
+            gameMode["TempoDaJogada"] = PhotonNetwork.Time;
 
             RoomOptions opcoesDaSala = new RoomOptions();
 
@@ -444,7 +470,8 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
         gameMode.Clear();
         cancelarAVerificacaoDeNumeroPlayers_OnJoinedRoom();
         // Same reset as the challenge close, plus restoring the tournament menu panels.
-        iniciarProcessoDeConexaoAoServidorPhoto();
+        reconectar = PhotonNetwork.IsConnected;
+        if (!reconectar) iniciarProcessoDeConexaoAoServidorPhoto();
 
 
     }

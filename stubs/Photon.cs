@@ -47,6 +47,8 @@ namespace Photon.Realtime
         public string Name { get; internal set; }
         public int MaxPlayers { get; internal set; }
         public virtual int PlayerCount { get; internal set; }
+        /// <summary>In a lobby update: the room is gone, closed or hidden, and no longer listed.</summary>
+        public bool RemovedFromList { get; internal set; }
         public bool IsOpen { get; set; } = true;
         public bool IsVisible { get; set; } = true;
         public Hashtable CustomProperties { get; internal set; } = new Hashtable();
@@ -69,6 +71,7 @@ namespace Photon.Realtime
         internal RoomInfo Resumo() => new RoomInfo
         {
             Name = Name, MaxPlayers = MaxPlayers, PlayerCount = PlayerCount, IsOpen = IsOpen, IsVisible = IsVisible,
+            RemovedFromList = !PhotonServer.salas.Contains(this) || !IsOpen || !IsVisible,
             CustomProperties = new Hashtable(CustomProperties.Where(p => listadas.Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value))
         };
     }
@@ -97,7 +100,7 @@ namespace Photon.Realtime
     public static class PhotonServer
     {
         internal static readonly List<Room> salas = new List<Room>();
-        static readonly List<Action<Photon.Pun.MonoBehaviourPunCallbacks>> fila = new List<Action<Photon.Pun.MonoBehaviourPunCallbacks>>();
+        static readonly List<(Action antes, Action<Photon.Pun.MonoBehaviourPunCallbacks> callback)> fila = new List<(Action, Action<Photon.Pun.MonoBehaviourPunCallbacks>)>();
         static GameObject correio;
 
         /// <summary>The round trip the server reports, in milliseconds.</summary>
@@ -112,7 +115,8 @@ namespace Photon.Realtime
             Photon.Pun.PhotonNetwork.Reiniciar();
         }
 
-        internal static void Enviar(Action<Photon.Pun.MonoBehaviourPunCallbacks> callback)
+        /// <summary>A callback for every listener on a later frame; antes, a step of the server's own, runs once just before it.</summary>
+        internal static void Enviar(Action<Photon.Pun.MonoBehaviourPunCallbacks> callback, Action antes = null)
         {
             if (correio == null)
             {
@@ -120,7 +124,7 @@ namespace Photon.Realtime
                 UnityEngine.Object.DontDestroyOnLoad(correio);
                 correio.AddComponent<Entrega>();
             }
-            fila.Add(callback);
+            fila.Add((antes, callback));
         }
 
         class Entrega : MonoBehaviour
@@ -131,9 +135,12 @@ namespace Photon.Realtime
                 fila.Clear();
                 var ouvintes = Host.objetos.Where(g => !g.destruido && g.activeInHierarchy)
                     .SelectMany(g => g.GetComponents<Photon.Pun.MonoBehaviourPunCallbacks>()).Where(c => c.enabled).ToList();
-                foreach (var callback in agora)
+                foreach (var (antes, callback) in agora)
+                {
+                    antes?.Invoke();
                     foreach (var c in ouvintes)
                         if (!c.destruido) Host.Executar(() => callback(c));
+                }
             }
         }
 
@@ -231,6 +238,7 @@ namespace Photon.Pun
         public virtual void OnJoinedLobby() { }
         public virtual void OnRoomListUpdate(List<RoomInfo> roomList) { }
         public virtual void OnJoinedRoom() { }
+        public virtual void OnJoinRoomFailed(short returnCode, string message) { }
         public virtual void OnJoinRandomFailed(short returnCode, string message) { }
         public virtual void OnPlayerLeftRoom(Player otherPlayer) { }
         public virtual void OnLeftRoom() { }
@@ -240,7 +248,7 @@ namespace Photon.Pun
 
     public static class PhotonNetwork
     {
-        static bool conectado;
+        static bool conectado, desconectando;
         public static bool InLobby { get; private set; }
         public static Player LocalPlayer { get; private set; } = new Player();
         public static string NickName { get => LocalPlayer.NickName; set => LocalPlayer.NickName = value; }
@@ -255,13 +263,17 @@ namespace Photon.Pun
 
         internal static void Reiniciar()
         {
-            conectado = InLobby = false;
+            conectado = desconectando = InLobby = false;
             LocalPlayer = new Player();
         }
 
         public static bool ConnectUsingSettings()
         {
-            if (conectado) return false;
+            if (conectado)
+            {
+                Debug.LogError("ConnectUsingSettings refused: the client is connected or still disconnecting");
+                return false;
+            }
             conectado = true;
             PhotonServer.Enviar(c => c.OnConnected());
             PhotonServer.Enviar(c => c.OnConnectedToMaster());
@@ -270,7 +282,7 @@ namespace Photon.Pun
 
         public static bool JoinLobby()
         {
-            if (!conectado || InRoom) return false;
+            if (!conectado || desconectando || InRoom) return false;
             InLobby = true;
             var lista = PhotonServer.Lista();
             PhotonServer.Enviar(c => c.OnJoinedLobby());
@@ -285,12 +297,15 @@ namespace Photon.Pun
 
         static bool Entrar(Room sala)
         {
-            if (!conectado || InRoom) return false;
+            if (!conectado || desconectando || InRoom) return false;
+            bool noLobby = InLobby;
             InLobby = false;
             if (!PhotonServer.Entrar(sala, LocalPlayer))
             {
-                Debug.LogError("JoinRoom failed: the room is closed, full or gone");
-                return false;
+                // The server refuses the join; the client stays where it was (in the lobby).
+                InLobby = noLobby;
+                PhotonServer.Enviar(c => c.OnJoinRoomFailed(1, "the room is closed, full or gone"));
+                return true;
             }
             PhotonServer.Enviar(c => c.OnJoinedRoom());
             return true;
@@ -305,14 +320,17 @@ namespace Photon.Pun
 
         public static void Disconnect()
         {
-            if (!conectado) return;
+            if (!conectado || desconectando) return;
             if (InRoom)
             {
                 PhotonServer.Sair(LocalPlayer);
                 PhotonServer.Enviar(c => c.OnLeftRoom());
             }
-            conectado = InLobby = false;
-            PhotonServer.Enviar(c => c.OnDisconnected(DisconnectCause.DisconnectByClientLogic));
+            // The connection closes on a later frame: until then the client is still connected
+            // (disconnecting) and can't connect again.
+            InLobby = false;
+            desconectando = true;
+            PhotonServer.Enviar(c => c.OnDisconnected(DisconnectCause.DisconnectByClientLogic), () => conectado = desconectando = false);
         }
     }
 }

@@ -243,9 +243,14 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
     }
 
+    /// <summary>Anchored at its parent's centre, so the anchored position is the local x and y.</summary>
     public class RectTransform : Transform
     {
-        public Vector2 anchoredPosition;
+        public Vector2 anchoredPosition
+        {
+            get => new Vector2(localPosition.x, localPosition.y);
+            set => localPosition = new Vector3(value.x, value.y, localPosition.z);
+        }
     }
 
     public struct Scene

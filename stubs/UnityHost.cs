@@ -23,6 +23,8 @@ namespace UnityEngine
             destruir.Clear();
             SceneManager.ClearScenes();
             Time.time = 0;
+            // Each run draws the same random numbers, so a run can be repeated.
+            Random.gerador = new System.Random(0);
             Input.Reset();
             PlayerPrefs.DeleteAll();
             Application.quitRequested = false;

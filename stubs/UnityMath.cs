@@ -152,7 +152,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random gerador = new System.Random();
+        internal static System.Random gerador = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : gerador.Next(min, max);
     }
 }

@@ -59,7 +59,8 @@ public class MenuTests
         pf.userEmail = "a@b.com"; pf.userPassword = "segredo"; pf.userName = "ana";
         pf.OnClickAddLogin();
         Assert.Equal("a@b.com", PlayerPrefs.GetString("EMAIL"));
-        Assert.Equal("segredo", PlayerPrefs.GetString("PASSWORD"));
+        Assert.True(PlayerPrefs.HasKey("PASSWORD"));
+        Assert.DoesNotContain("segredo", PlayerPrefs.GetString("PASSWORD"));
         Tecla(KeyCode.Delete);
         Assert.False(PlayerPrefs.HasKey("EMAIL"));
     }
@@ -143,6 +144,12 @@ public class MenuTests
         Assert.Same(conteudo, t.taco_5.parent);
         Em(t.taco_5, 0, 0);
         Perto(1, t.taco_5.localScale.x);
+
+        t.Buy_Tela();
+        ((RectTransform)t.Content_Selecao.transform).anchoredPosition = new Vector2(0, 300);
+        t.Selecionar_Taco_1();
+        Host.Seconds(0.6f);
+        Em(t.taco_1, 0, 0);
     }
 
     [Fact]
@@ -227,32 +234,42 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_SemNomeASalaESala1000()
+    public void J9_SemNomeCadaUmCriaSuaPropriaSala()
     {
-        var c = Desafio();
+        var c = Desafio("sala1000");
         c.criarSala();
-        Assert.Equal("sala1000", PhotonNetwork.CurrentRoom.Name);
+        Host.Frames(2);
+        Assert.Matches("^sala[0-9]{4}$", PhotonNetwork.CurrentRoom.Name);
+        Assert.Equal(1, PhotonNetwork.CurrentRoom.PlayerCount);
+        Assert.Equal(PhotonNetwork.CurrentRoom.Name, c.GameObjecEmCena[10].GetComponent<TextMeshProUGUI>().text);
     }
 
     [Fact]
     public void J9_ListaDeSalasSalaCheiaSemBotaoESoUmClique()
     {
-        var c = Desafio("livre", "outra");
+        var c = Desafio("livre", "outra", "cheia", "mais");
         var lista = c.GameObjecEmCena[13].transform;
-        Assert.Equal(2, lista.childCount);
-        var itens = Enumerable.Range(0, 2).Select(i => lista.GetChild(i)).ToList();
-        Assert.Equal("livre", itens[0].Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text);
-        Assert.Equal("1", itens[0].Find("Text (TMP) (2)").GetComponent<TextMeshProUGUI>().text);
+        Assert.Equal(4, lista.childCount);
+        Assert.Equal("livre", lista.GetChild(0).Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text);
+        Assert.Equal("1", Item(c, "livre").Find("Text (TMP) (2)").GetComponent<TextMeshProUGUI>().text);
 
-        var cheio = new PhotonServer.RemoteClient("C");
-        cheio.JoinRoom("outra");
+        new PhotonServer.RemoteClient("C").JoinRoom("cheia");
+        var some = new PhotonServer.RemoteClient("E");
+        some.CreateRoom("some");
         Host.Frames(2);
-        var itemCheio = lista.GetChild(2);
-        Assert.Equal("outra", itemCheio.Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text);
-        Assert.False(itemCheio.Find("Button").gameObject.activeSelf);
+        Assert.Equal(5, lista.childCount);
+        Assert.False(Item(c, "cheia").Find("Button").gameObject.activeSelf);
+        some.Leave();
+        Host.Frames(2);
+        Assert.Equal(4, lista.childCount);
+        Assert.DoesNotContain(lista.Cast<Transform>(), i => i.Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text == "some");
 
-        itens[0].Find("Button").GetComponent<Button>().onClick.Invoke();
-        itens[1].Find("Button").GetComponent<Button>().onClick.Invoke();
+        new PhotonServer.RemoteClient("D").JoinRoom("outra");
+        Clicar(c, "outra");
+        Host.Frames(2);
+        Assert.Null(PhotonNetwork.CurrentRoom);
+        Clicar(c, "livre");
+        Clicar(c, "mais");
         Host.Frames(2);
         Assert.Equal("livre", PhotonNetwork.CurrentRoom.Name);
         Assert.Equal(2, PhotonNetwork.LocalPlayer.ActorNumber);
@@ -261,12 +278,14 @@ public class MenuTests
     }
 
     [Fact]
-    public void J10_TorneioSemSalaCriaSala1000EComecaQuandoCheia()
+    public void J10_TorneioSemSalaCriaUmaSalaEComecaQuandoCheia()
     {
         var c = Torneio();
-        Assert.Equal("sala1000", PhotonNetwork.CurrentRoom.Name);
+        var sala = PhotonNetwork.CurrentRoom.Name;
+        Assert.Matches("^sala[0-9]{4}$", sala);
+        Assert.Equal(sala, c.GameObjecEmCena[24].GetComponent<TextMeshProUGUI>().text);
         Assert.Equal("Buscando jogador oponente...", c.GameObjecEmCena[29].GetComponent<TextMeshProUGUI>().text);
-        OutroEntraECarregaOJogo("sala1000");
+        OutroEntraECarregaOJogo(sala);
     }
 
     [Fact]
@@ -280,12 +299,30 @@ public class MenuTests
     }
 
     [Fact]
+    public void J10_TorneioQueNaoEntrouNaSalaTentaAProxima()
+    {
+        Cena(1);
+        new PhotonServer.RemoteClient("A").CreateRoom("a");
+        var e = Obj<Escolha_Estadios>("Escolha_Estadios");
+        e.Estadio_1();
+        e.Buttom_Torneio();
+        Host.Frame();
+        new PhotonServer.RemoteClient("B").JoinRoom("a");
+        Host.Frames(3);
+        Assert.Null(PhotonNetwork.CurrentRoom);
+        new PhotonServer.RemoteClient("C").CreateRoom("b");
+        Host.Frames(2);
+        Assert.Equal("b", PhotonNetwork.CurrentRoom?.Name);
+    }
+
+    [Fact]
     public void J11_SairDoLobbyDesconectaECancelaAEspera()
     {
         var c = Desafio();
         c.criarSala();
         Host.Frames(2);
         c.buttonVoltarParaMenuPrincipalDaAreaLoby();
+        Host.Frame();
         Assert.False(PhotonNetwork.IsConnected);
         Assert.False(c.IsInvoking("verificarNumeroPlayers_OnJoinedRoom"));
         Assert.True(c.GameObjecEmCena[8].activeSelf && c.GameObjecEmCena[18].activeSelf);
@@ -304,8 +341,10 @@ public class MenuTests
         Assert.True(PhotonNetwork.InLobby);
     }
 
-    static void Clicar(script_conexaoPhoton c, string sala) => c.GameObjecEmCena[13].transform.Cast<Transform>()
-        .First(i => i.Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text == sala).Find("Button").GetComponent<Button>().onClick.Invoke();
+    static Transform Item(script_conexaoPhoton c, string sala) => c.GameObjecEmCena[13].transform.Cast<Transform>()
+        .Single(i => i.Find("Text (TMP) (3)").GetComponent<TextMeshProUGUI>().text == sala);
+
+    static void Clicar(script_conexaoPhoton c, string sala) => Item(c, sala).Find("Button").GetComponent<Button>().onClick.Invoke();
 
     [Fact]
     public void J11_DepoisDeFecharUmaSalaDaListaPodeSerClicada()
