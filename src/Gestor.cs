@@ -126,7 +126,7 @@ public class Gestor : MonoBehaviour
                             item.transform.localPosition = new Vector3(item2.transform.localPosition.x,
                                 item2.transform.localPosition.y + 0.1f, item2.transform.localPosition.z);
 
-                            item.transform.LookAt(mainCamera.transform.forward);
+                            item.transform.LookAt(item.transform.position + mainCamera.transform.forward);
                             item.SetActive(true);
                             item2.GetComponent<Rigidbody>().isKinematic = false;
                         }
@@ -1444,7 +1444,7 @@ public class Gestor : MonoBehaviour
         }
 
         int _minutos = (int)tempo_Segundos / 60;
-        int _segundos = (int)tempo_Segundos % 60;
+        int _segundos = (int)tempo_Segundos;
         string _stringSegundo = _segundos.ToString("00");
 
         legendaDeTempo.GetComponent<TextMeshPro>().text = _stringSegundo;

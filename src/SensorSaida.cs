@@ -44,10 +44,11 @@ public class SensorSaida : MonoBehaviour
 
     public void OnTriggerEnter(Collider collider)
     {   
-        // A ball other than the local player's gives 150 coins; the local player's own ball gives
-        // 70.
+        // Only balls pass a gate: other colliders (a club, a player) are not checked further.
+        if (!collider.CompareTag("Bola")) return;
+        // A scoring pass of a ball other than the local player's gives 150 coins; any pass of the
+        // local player's own ball gives 70.
         if(collider.gameObject.name != gestor.bolas[gestor.jogador].gameObject.name){
-        InserindoPontosNoPLayFab(150);
         // A range of 0 to 3, so the crowd sound plays on half of the passes.
         int rng = Random.Range(0, 4);
 
@@ -65,6 +66,7 @@ public class SensorSaida : MonoBehaviour
       if(collider.CompareTag("Bola") && entrada.ativacaoDoSensor == true && gestor.pontuacaoUsuario[collider.gameObject.GetComponent<bola>().numeroJogador] + 1 == numeroDoGueto )
        {
         print("a1");
+        InserindoPontosNoPLayFab(150);
          pt_Play.Play();
          pt_Play_Two.Play();
           

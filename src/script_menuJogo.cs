@@ -109,9 +109,10 @@ public class script_menuJogo : MonoBehaviour
             }
         }
         else {
-            // This default sets inversion to true while selecting the "normal" toggle (index 1).
+            // With no saved preference the mouse is inverted, and the "invertido" toggle (index 0)
+            // shows it.
             script_joystick.tipoInversaoMouse = true;
-            toggleEmCena2[1].GetComponent<Toggle>().isOn = true;
+            toggleEmCena2[0].GetComponent<Toggle>().isOn = true;
         }
 
         // The rotation speed is written on every start and overrides any slider value saved

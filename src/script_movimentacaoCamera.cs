@@ -31,6 +31,7 @@ public class script_movimentacaoCamera : MonoBehaviour
 
     void esperaDaCameraNoLugarDaBolaAposChute() {
         etapa = 1;
+        esperaDaCameraNoLugar = false;
     }
     void Update()
     {
@@ -39,8 +40,7 @@ public class script_movimentacaoCamera : MonoBehaviour
             if (modalidade==1)
             {
                 transform.LookAt(gestor.bolas[gestor.jogador].transform);
-                // esperaDaCameraNoLugar stays true after the first placement, so in modalidade 1
-                // later shots never re-place the camera.
+                // esperaDaCameraNoLugar holds through the wait, so the camera is placed once a shot.
                 if (etapa == 0 && esperaDaCameraNoLugar==false)
                 {
                     transform.position = new Vector3(gestor.bolas[gestor.jogador].transform.position.x, gestor.bolas[gestor.jogador].transform.position.y + 0.5f, gestor.bolas[gestor.jogador].transform.position.z);

@@ -20,7 +20,8 @@ public class script_movimentoGiroCampo : MonoBehaviour
         sistemaOperacional = SystemInfo.operatingSystem;
         
     }
-    void FixedUpdate()
+    // Every frame, so a press or touch that begins on a frame with no physics step is not missed.
+    void Update()
     {
         v = velocidadeDeRotacaoDoMundo;
         // The platform is picked from the first letter of the OS string. Only "A"/"i" (touch) and
@@ -58,10 +59,10 @@ public class script_movimentoGiroCampo : MonoBehaviour
                     else
                     {
                         var eixoXEY = Input.GetTouch(0).deltaPosition;
-                        // Example: a 10 px delta at speed 270 and 0.02 s step gives
+                        // Example: a 10 px delta at speed 270 and a 0.02 s frame gives
                         // 10*0.01745*270*0.02 ≈ 0.94 degrees.
-                        float horizontalRotation = eixoXEY.x * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.fixedDeltaTime;
-                        float verticalRotation = eixoXEY.y * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.fixedDeltaTime;
+                        float horizontalRotation = eixoXEY.x * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.deltaTime;
+                        float verticalRotation = eixoXEY.y * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.deltaTime;
                         transform.RotateAround(gestor.bolas[gestor.jogador].transform.position, Vector3.up, -horizontalRotation);
                         // Both axes turn around Vector3.up, so vertical movement also turns the
                         // view horizontally.
@@ -94,8 +95,8 @@ public class script_movimentoGiroCampo : MonoBehaviour
                 else
                 {
                     var eixoXEY = new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"));
-                    float horizontalRotation = eixoXEY.x * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.fixedDeltaTime;
-                    float verticalRotation = eixoXEY.y * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.fixedDeltaTime;
+                    float horizontalRotation = eixoXEY.x * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.deltaTime;
+                    float verticalRotation = eixoXEY.y * Mathf.Deg2Rad * velocidadeDeRotacaoDoMundo * Time.deltaTime;
                     transform.RotateAround(gestor.bolas[gestor.jogador].transform.position, Vector3.up, -horizontalRotation);
                     transform.RotateAround(gestor.bolas[gestor.jogador].transform.position, Vector3.up, verticalRotation);
                 }

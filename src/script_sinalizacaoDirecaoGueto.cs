@@ -33,16 +33,15 @@ public class script_sinalizacaoDirecaoGueto : MonoBehaviour {
         Vector3 cameraProx = transform.TransformDirection(Vector3.right);
         // The score of the current player is used as the index of the next marker, so it must stay
         // below the marker count or the lookup throws.
-        Vector3 guetoProx = marcadoresPosicoesGuetos[gestor.pontuacaoUsuario[gestor.jogador]].transform.position - gestor.posicionaCamera.transform.position;
+        Vector3 guetoProx = (marcadoresPosicoesGuetos[gestor.pontuacaoUsuario[gestor.jogador]].transform.position - gestor.posicionaCamera.transform.position).normalized;
 
         Debug.DrawRay(gestor.posicionaCamera.transform.position, guetoProx, Color.red);
 
         vectorDot = Vector3.Dot(cameraProx, guetoProx);
 
 
-        // guetoProx is not normalized, so this band is in world units rather than an angle. At a
-        // point 10 units away, only about 0.5/10 off the right axis counts as ahead, and the band
-        // narrows as the distance grows.
+        // guetoProx is a unit direction, so the band is an angle: within 30 degrees either side of
+        // ahead counts as the right direction, at any distance.
         if (Vector3.Dot(cameraProx, guetoProx) >= -0.5f && Vector3.Dot(cameraProx, guetoProx) <= 0.5f) {
 
             if (marcadoresPosicoesGuetos[gestor.pontuacaoUsuario[gestor.jogador]].name == "Gueto2") {

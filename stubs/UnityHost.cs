@@ -14,6 +14,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objetos = new List<GameObject>();
         internal static readonly List<Object> destruir = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> metodos = new Dictionary<(Type, string), MethodInfo>();
+        static float tempoFisico;
 
         /// <summary>Forgets every object and scene: a new run of the program.</summary>
         public static void Reset()
@@ -22,7 +23,7 @@ namespace UnityEngine
             objetos.Clear();
             destruir.Clear();
             SceneManager.ClearScenes();
-            Time.time = 0;
+            Time.time = tempoFisico = 0;
             // Each run draws the same random numbers, so a run can be repeated.
             Random.gerador = new System.Random(0);
             Input.Reset();
@@ -36,7 +37,8 @@ namespace UnityEngine
             SceneManager.Carregar(scene);
         }
 
-        /// <summary>Runs one frame: Start, FixedUpdate, Update, LateUpdate, Invoke, coroutines, Destroy.</summary>
+        /// <summary>Runs one frame: Start, FixedUpdate once for each physics step (Time.fixedDeltaTime) the frame
+        /// completes, Update, LateUpdate, Invoke, coroutines, Destroy.</summary>
         public static void Frame(float deltaTime = 0.02f)
         {
             Time.deltaTime = deltaTime;
@@ -58,7 +60,10 @@ namespace UnityEngine
                 m.iniciado = true;
                 Chamar(m, "Start");
             }
-            foreach (var passo in new[] { "FixedUpdate", "Update", "LateUpdate" })
+            for (tempoFisico += deltaTime; tempoFisico > Time.fixedDeltaTime - 1e-5f; tempoFisico -= Time.fixedDeltaTime)
+                foreach (var m in Vivos().Where(m => m.iniciado).ToList())
+                    if (Ativo(m)) Chamar(m, "FixedUpdate");
+            foreach (var passo in new[] { "Update", "LateUpdate" })
                 foreach (var m in Vivos().Where(m => m.iniciado).ToList())
                     if (Ativo(m)) Chamar(m, passo);
             foreach (var m in Todos().ToList())

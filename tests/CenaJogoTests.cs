@@ -49,6 +49,19 @@ public class CenaJogoTests
         G.tipoMovimento = 0;
         ArrastarMouse(new Vector3(960, 200, 0), 100);
         Assert.InRange(Vista.eulerAngles.y, 300, 359);
+
+        // At 100 frames a second a physics step runs every other frame: a press on a frame
+        // without one still decides the drag.
+        float antes = Vista.eulerAngles.y;
+        ArrastarMouse(Cenas.TelaFrontal, 0);
+        Input.mousePosition = new Vector3(960, 200, 0);
+        Input.PressMouse(0);
+        Host.Frame(0.01f);
+        Input.mousePosition = new Vector3(1060, 200, 0);
+        Host.Frame(0.01f);
+        Input.ReleaseMouse(0);
+        Host.Frame();
+        Assert.True(Vista.eulerAngles.y < antes - 1);
     }
 
     [Fact]
@@ -71,6 +84,11 @@ public class CenaJogoTests
         Tacada();
         var chute = G.gameObjectEmCena[3].GetComponent<script_movimentacaoCamera>();
         Assert.True(chute.gameObject.activeSelf && chute.ligarMovimentacaoCameraChute);
+        Assert.Equal(1, chute.modalidade);
+        Host.Seconds(2.5f);
+        Assert.False(chute.gameObject.activeSelf || chute.ligarMovimentacaoCameraChute);
+        Fisica.Rolar(Bola(0), new Vector3(10.985f, 0.2f, -12), Go("AreaInternaCampo"), Go("SensorEntrada1"), Go("SensorSaida1"));
+        Tacada();
         Assert.Equal(1, chute.modalidade);
         Host.Seconds(2.5f);
         Assert.False(chute.gameObject.activeSelf || chute.ligarMovimentacaoCameraChute);
@@ -195,7 +213,7 @@ public class CenaJogoTests
         var m = Obj<script_menuJogo>("MenuJogo");
         var g = G;
         Assert.Equal(40, g.tempoTotalDaJogada);
-        Assert.True(m.toggleEmCena1[2].isOn && m.toggleEmCena2[1].isOn && m.toggleEmCena3[1].isOn);
+        Assert.True(m.toggleEmCena1[2].isOn && m.toggleEmCena2[0].isOn && m.toggleEmCena3[1].isOn);
         Assert.Equal("lateralizado", script_joystickFrontal.tipoJoystick);
         Assert.Equal("lateralizado", PlayerPrefs.GetString("tipoJoystick"));
         Assert.True(script_joystick.tipoInversaoMouse);

@@ -44,6 +44,9 @@ public class JogadaTests
         Assert.True(G.pontos.GetBool("Mostra_Pontos"));
 
         Tacada();
+        Host.Trigger(Go("SensorSaida1"), Go("Pino"));
+        Assert.False(Erros);
+        Host.Trigger(Go("SensorEntrada1"), Bola(3));
         Host.Trigger(Go("SensorSaida1"), Bola(3));
         Assert.Equal(moedas + 220, pf.moedas);
     }

@@ -93,6 +93,13 @@ public class PartidaTests
         Assert.Equal(legenda.text, PhotonNetwork.CurrentRoom.CustomProperties["TempoDaJogada"]);
         Assert.Equal(Color.green, legenda.color);
 
+        g.tempoTotalDaJogada = 90;
+        g.tempoRestanteDaJogada = 60.5f;
+        Host.Seconds(1);
+        Assert.Equal("59", legenda.text);
+        Assert.Equal(0, g.jogador);
+        Assert.Equal(Color.green, legenda.color);
+
         g.pontuacaoUsuario[1] = 4;
         g.tempoRestanteDaJogada = 0.5f;
         Host.Seconds(1);
