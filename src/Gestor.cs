@@ -1443,7 +1443,6 @@ public class Gestor : MonoBehaviour
             tempo_Segundos = 0;
         }
 
-        int _minutos = (int)tempo_Segundos / 60;
         int _segundos = (int)tempo_Segundos;
         string _stringSegundo = _segundos.ToString("00");
 

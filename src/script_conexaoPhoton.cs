@@ -285,7 +285,7 @@ public class script_conexaoPhoton : MonoBehaviourPunCallbacks
 
                 print(room.CustomProperties);
 
-                GameObject newListSala = Instantiate(GameObjecEmCena[14], new Vector3(0f, 0f, GameObjecEmCena[13].transform.position.z), Quaternion.identity) as GameObject;
+                GameObject newListSala = Instantiate(GameObjecEmCena[14], new Vector3(0f, 0f, GameObjecEmCena[13].transform.position.z), Quaternion.identity);
                 newListSala.transform.parent = GameObjecEmCena[13].transform;
                 newListSala.transform.localScale = new Vector3(2.726906f, 2.57125f, 1f);
 
